@@ -1,4 +1,6 @@
+using System;
 using System.Drawing;
+using System.Drawing.Text;
 using Font2Bmp.Library;
 using Xunit;
 
@@ -32,6 +34,48 @@ namespace Font2Bmp.Tests
 
             Assert.True(CountPixels(bitmap, all, Color.White) > 0);
             Assert.Equal(bitmap.Width * bitmap.Height, CountPixels(bitmap, all, Color.Black) + CountPixels(bitmap, all, Color.White));
+        }
+
+        [Fact]
+        public void ChannelOverloadUsesTheGivenChannels()
+        {
+            Bitmap bitmap = BitmapCreator.CreateFontBitmap(TestFont, 10, 20, 30, 200, 150, 100);
+            Rectangle all = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
+            int background = CountPixels(bitmap, all, Color.FromArgb(10, 20, 30));
+            int text = CountPixels(bitmap, all, Color.FromArgb(200, 150, 100));
+
+            Assert.True(text > 0);
+            Assert.Equal(bitmap.Width * bitmap.Height, background + text);
+        }
+
+        [Fact]
+        public void ChannelOutOfRangeThrows()
+        {
+            Assert.Throws<ArgumentException>(() => BitmapCreator.CreateFontBitmap(TestFont, 0, 0, 0, 300, 0, 0));
+        }
+
+        [Fact]
+        public void EveryGlyphStandsWholeInItsCellBelowABlankRow()
+        {
+            Bitmap bitmap = BitmapCreator.CreateFontBitmap(TestFont, Color.Black, Color.White);
+            int cellWidth = bitmap.Width / 32;
+            int cellHeight = bitmap.Height / 8;
+
+            Assert.Equal(cellWidth * 32, bitmap.Width);
+            Assert.Equal(cellHeight * 8, bitmap.Height);
+            Assert.Equal(0, CountPixels(bitmap, new Rectangle(0, 0, bitmap.Width, cellHeight), Color.White));
+
+            for (int i = 32; i < 127; i++)
+            {
+                Bitmap alone = new Bitmap(24, 24);
+                Graphics g = Graphics.FromImage(alone);
+                g.TextRenderingHint = TextRenderingHint.SingleBitPerPixelGridFit;
+                g.Clear(Color.Black);
+                g.DrawString(((char)i).ToString(), TestFont, Brushes.White, new PointF(0, 0));
+
+                Rectangle cell = new Rectangle((i - 32) % 32 * cellWidth, ((i - 32) / 32 + 1) * cellHeight, cellWidth, cellHeight);
+                Assert.Equal(CountPixels(alone, new Rectangle(0, 0, 24, 24), Color.White), CountPixels(bitmap, cell, Color.White));
+            }
         }
     }
 }
