@@ -26,26 +26,25 @@ namespace Font2Bmp.Tests
             return count;
         }
 
+        private static void AssertOnlyTwoColours(Bitmap bitmap, Color background, Color text)
+        {
+            Rectangle all = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
+            int textPixels = CountPixels(bitmap, all, text);
+
+            Assert.True(textPixels > 0);
+            Assert.Equal(bitmap.Width * bitmap.Height, CountPixels(bitmap, all, background) + textPixels);
+        }
+
         [Fact]
         public void ColourOverloadDrawsOnlyTheTwoColours()
         {
-            Bitmap bitmap = BitmapCreator.CreateFontBitmap(TestFont, Color.Black, Color.White);
-            Rectangle all = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
-
-            Assert.True(CountPixels(bitmap, all, Color.White) > 0);
-            Assert.Equal(bitmap.Width * bitmap.Height, CountPixels(bitmap, all, Color.Black) + CountPixels(bitmap, all, Color.White));
+            AssertOnlyTwoColours(BitmapCreator.CreateFontBitmap(TestFont, Color.Black, Color.White), Color.Black, Color.White);
         }
 
         [Fact]
         public void ChannelOverloadUsesTheGivenChannels()
         {
-            Bitmap bitmap = BitmapCreator.CreateFontBitmap(TestFont, 10, 20, 30, 200, 150, 100);
-            Rectangle all = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
-            int background = CountPixels(bitmap, all, Color.FromArgb(10, 20, 30));
-            int text = CountPixels(bitmap, all, Color.FromArgb(200, 150, 100));
-
-            Assert.True(text > 0);
-            Assert.Equal(bitmap.Width * bitmap.Height, background + text);
+            AssertOnlyTwoColours(BitmapCreator.CreateFontBitmap(TestFont, 10, 20, 30, 200, 150, 100), Color.FromArgb(10, 20, 30), Color.FromArgb(200, 150, 100));
         }
 
         [Fact]
@@ -74,7 +73,7 @@ namespace Font2Bmp.Tests
                 g.DrawString(((char)i).ToString(), TestFont, Brushes.White, new PointF(0, 0));
 
                 Rectangle cell = new Rectangle((i - 32) % 32 * cellWidth, ((i - 32) / 32 + 1) * cellHeight, cellWidth, cellHeight);
-                Assert.Equal(CountPixels(alone, new Rectangle(0, 0, 24, 24), Color.White), CountPixels(bitmap, cell, Color.White));
+                Assert.Equal(CountPixels(alone, new Rectangle(0, 0, alone.Width, alone.Height), Color.White), CountPixels(bitmap, cell, Color.White));
             }
         }
     }
