@@ -50,6 +50,7 @@ namespace Font2Bmp.Library
 
                 g.FillRectangle(backgroundBrush, new Rectangle(0, 0, individualGlyphBitmap.Width, individualGlyphBitmap.Height));
                 g.DrawString(c, font, textBrush, new PointF(0, 0));
+                g.Dispose();
 
                 Rectangle glyphDimension = GetGlyphDimensions(individualGlyphBitmap, textColour);
                 glyphDimensions.Add(glyphDimension);
@@ -109,6 +110,14 @@ namespace Font2Bmp.Library
 
                     individualGlyphBitmapIndex++;
                 }
+            }
+
+            bitmapGraphics.Dispose();
+            backgroundBrush.Dispose();
+            textBrush.Dispose();
+            foreach (Bitmap individualGlyphBitmap in individualGlyphBitmaps)
+            {
+                individualGlyphBitmap.Dispose();
             }
 
             return bitmap;
