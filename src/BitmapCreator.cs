@@ -103,9 +103,9 @@ namespace Font2Bmp.Library
                     {
                         // The crop starts at the glyph's own left edge but at the shared top, and
                         // has the same size as the destination, so the copy is pixel for pixel.
-                        Rectangle currentDest = new Rectangle(glyphDimensions[individualGlyphBitmapIndex].X, minimumYOffset, glyphDimensions[individualGlyphBitmapIndex].Width, maxCharacterHeight);
-                        Rectangle currentBoundary = new Rectangle(i * maxCharacterWidth, j * maxCharacterHeight, glyphDimensions[individualGlyphBitmapIndex].Width, maxCharacterHeight);
-                        bitmapGraphics.DrawImage(individualGlyphBitmaps[individualGlyphBitmapIndex], currentBoundary, currentDest, GraphicsUnit.Pixel);
+                        Rectangle currentSource = new Rectangle(glyphDimensions[individualGlyphBitmapIndex].X, minimumYOffset, glyphDimensions[individualGlyphBitmapIndex].Width, maxCharacterHeight);
+                        Rectangle currentDest = new Rectangle(i * maxCharacterWidth, j * maxCharacterHeight, glyphDimensions[individualGlyphBitmapIndex].Width, maxCharacterHeight);
+                        bitmapGraphics.DrawImage(individualGlyphBitmaps[individualGlyphBitmapIndex], currentDest, currentSource, GraphicsUnit.Pixel);
                     }
 
                     individualGlyphBitmapIndex++;
